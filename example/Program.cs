@@ -135,7 +135,7 @@ public static class Program
         }
         const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         var type = typeof(Program).Assembly.GetType(parts[0]);
-        object target = type.GetField(parts[1], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic) != null
+        object target = type.GetField(parts[1], all) is { IsStatic: true }
             ? null
             : Engine.scene.SelectMany(o => o.components).First(type.IsInstanceOfType);
         for (int i = 1; i < parts.Length; i++)

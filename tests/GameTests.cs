@@ -25,10 +25,7 @@ public class GameTests
     static T Script<T>() => Engine.scene.SelectMany(o => o.components).OfType<T>().First();
     static void Tap(string command) => Program.Run(command);
 
-    static void Frames(float seconds)
-    {
-        for (int i = 0; i < Math.Round(seconds / Engine.FrameTime); i++) Engine.Step();
-    }
+    static void Frames(float seconds) => Tap(FormattableString.Invariant($"wait {seconds}"));
 
     static void Open(string scene)
     {
