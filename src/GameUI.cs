@@ -50,6 +50,8 @@ public class GameUI: MonoBehaviour {
 	/// even though the coroutines start every frame.
 	/// </summary>
 	private bool callOnce;
+	// Sets the ad flag once on the first pause, apart from callOnce so pausing leaves the earnings.
+	private bool pauseAdOnce;
 	private void Start () {
 		// Frozen until GamePlayUIButtonManager.PlayButton sets the time scale back to 1.
 		Time.timeScale = 0;
@@ -122,9 +124,9 @@ public class GameUI: MonoBehaviour {
 			// Set every frame while paused, so Resume must change Mode back before it restores the
 			// time scale.
 			Time.timeScale = 0;
-			if (!callOnce) {
+			if (!pauseAdOnce) {
 			PlayerPrefs.SetInt ("GameOverAd",1);
-				callOnce = true;
+				pauseAdOnce = true;
 			}
 			break;
 		}

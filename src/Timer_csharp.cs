@@ -28,6 +28,7 @@ public class Timer_csharp : MonoBehaviour {
 		} else {
 			// Going back inside the boundary resets the countdown to the full 10 seconds.
 			seconds = 10;
+			miliseconds = 0;
 
 		}
 		if (seconds <= 100 && ticTic == false) {

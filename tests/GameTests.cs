@@ -233,6 +233,9 @@ public class GameTests
         PlayerPrefs.SetInt("Score", 100);
         Play(1);
         Script<GameManager>().Score = 40;
+        Tap("PausedButton");
+        Engine.Step();
+        Tap("Resume");
         Boundaries_Script.outOfBoundary = true;
         Frames(8);
         Boundaries_Script.outOfBoundary = false;
