@@ -8,27 +8,27 @@ using System.Collections;
 /// </summary>
 public class Timer_csharp : MonoBehaviour {
 
-	float miliseconds;
+	float centiseconds;
 	public AudioClip tiktikSound;
 	bool ticTic;
 	public static float seconds = 10;
 	void Update () {
 	
 		if (Boundaries_Script.outOfBoundary) {
-			 if(miliseconds <= 0){
+			 if(centiseconds <= 0){
 				if (seconds <= 0) {
 				} else if (seconds >= 0) {
 					seconds--;
 				} 
 				// Counts down 100 units at 100 per second, so one second passes per step: 10 steps
 				// from leaving the boundary to game over.
-				miliseconds = 100;
+				centiseconds = 100;
 			} 
-			miliseconds -= Time.deltaTime * 100;
+			centiseconds -= Time.deltaTime * 100;
 		} else {
 			// Going back inside the boundary resets the countdown to the full 10 seconds.
 			seconds = 10;
-			miliseconds = 0;
+			centiseconds = 0;
 
 		}
 		if (seconds <= 100 && ticTic == false) {
